@@ -1,0 +1,10 @@
+namespace CPUOC2._0
+{
+    static class SendEventLog
+    {
+        public static void StartUpdate_XTU_PerSecond()
+        {
+            CPUOC.DebugLog.WriteDbgLog2Inlog("cpuoc_bg_104");
+        }
+    }
+}
