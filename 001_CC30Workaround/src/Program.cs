@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Text;
+using CC;
 
 namespace CC30Workaround
 {
@@ -449,7 +450,7 @@ namespace CC30Workaround
                     }
                     if (saveEntry.Equals("PnPCapabilities"))
                     {
-                        Microsoft.Win32.Registry.SetValue(pcieGBEParentDeviceparameterKey, "PnPCapabilities", 256, Microsoft.Win32.RegistryValueKind.DWord);
+                        Microsoft.Win32.Registry.SetValue(pSubKey.ToString(), "PnPCapabilities", 256, Microsoft.Win32.RegistryValueKind.DWord);
                         DebugLog("CC30workaround, Enable Realtek PCIe GBE Family Controller, PnPCapabilities=1");
                     }
 
