@@ -14,6 +14,7 @@ using System.Diagnostics.Eventing.Reader;
 using System.Windows.Threading;
 using Intel.Overclocking.SDK.Tuning;
 using CPUOC;
+using CPUOC.Model;
 using WPFMessageBoxDemoApp.MessageBoxes;
 using CC.SMBIOS;
 using CC.SystemMonitor;
@@ -877,7 +878,7 @@ namespace CPUOC_Background
                 {
                     tmpActive = xtu.TuningControls.Find(x => x.Id == 0x2).ActiveValue;
                     tmpOrg = System.Convert.ToDecimal(xtu.myCPUData.default_Voltage_override);
-                    tmp = System.Convert.ToDecimal(DCHU.GetOverrideCurrentValue());
+                    tmp = System.Convert.ToDecimal(DCHU.GetOverrideVoltageValue());
                     if (tmpActive != tmp)
                     {
                         xtu.Write_XTU(0x02, tmpOrg, out bRestartRequired);
@@ -1501,7 +1502,7 @@ namespace CPUOC_Background
                 {
                     tmpActive = xtu.TuningControls.Find(x => x.Id == 0x2).ActiveValue;
                     tmpOrg = System.Convert.ToDecimal(xtu.myCPUData.default_Voltage_override);
-                    tmp = System.Convert.ToDecimal(DCHU.GetOverrideCurrentValue());
+                    tmp = System.Convert.ToDecimal(DCHU.GetOverrideVoltageValue());
                     if (tmpActive != tmp)
                     {
                         SetXTUReturnValue = DoubleCheck(0x02, tmp, xtu);

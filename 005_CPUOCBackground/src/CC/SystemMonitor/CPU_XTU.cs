@@ -5,7 +5,7 @@ using Intel.Overclocking.SDK.Tuning;
 using Intel.Overclocking.SDK.Monitoring;
 using System.Collections.Generic;
 using CPUOC_Background;
-using CPU_DRAM_OC.Model;
+using CPUOC.Model;
 using System.Windows.Forms;    //PowerStatus
 using System.Management; // WMI
 using System.Diagnostics;  //get Processor and RAM Usage
@@ -460,7 +460,7 @@ namespace CC.SystemMonitor
                 if (DCHU.GetCPUVoltageMode() == 1)
                 {
                     buffer_send[213] = 0x01;
-                    temp = (int)DCHU.GetOverrideCurrentValue() * 1000;
+                    temp = (int)DCHU.GetOverrideVoltageValue() * 1000;
                     buffer_send[214] = Convert.ToByte(temp & 0xFF);
                     buffer_send[215] = Convert.ToByte((temp >> 8) & 0xFF);
 

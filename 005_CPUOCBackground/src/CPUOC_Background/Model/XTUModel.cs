@@ -1,4 +1,4 @@
-using CPU_DRAM_OC.Model;
+using CPUOC.Model;
 using Intel.Overclocking.SDK.Monitoring;
 using Intel.Overclocking.SDK.ServiceInfo;
 using Intel.Overclocking.SDK.Tuning;
@@ -181,6 +181,11 @@ namespace CPUOC_Background.Model
 
             InitialiseCPUCounter();
 
+            GetMemoryInfo();
+            Read_package_WMI18();
+            Read_Value_FromXTU();
+            Sorting_Default_Info();
+            Sorting_Current_Info();
         }
         public void Initial()
         {
