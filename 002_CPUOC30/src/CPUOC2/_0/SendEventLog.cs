@@ -4,7 +4,7 @@ namespace CPUOC2._0
     {
         public static void StartUpdate_XTU_PerSecond()
         {
-            CPUOC.DebugLog.WriteDbgLog2Inlog("cpuoc_bg_104");
+            CPUOC30.Model.DebugLog.WriteDbgLog2Inlog("cpuoc_bg_104");
         }
     }
 }

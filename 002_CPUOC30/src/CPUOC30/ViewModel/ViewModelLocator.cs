@@ -3,7 +3,7 @@
  * locator, so Main returns the same shared instance on every read.
  */
 using GalaSoft.MvvmLight.Ioc;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace CPUOC30.ViewModel
 {
