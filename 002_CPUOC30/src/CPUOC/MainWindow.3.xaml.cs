@@ -1,4 +1,6 @@
 #region
+using CPUOC.Model;
+using CPUOC30.Model;
 using System.Management;
 using System.Security.Principal;
 using System.Windows;

@@ -1,3 +1,5 @@
+using CPUOC.Model;
+using CPUOC30.Model;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -5,8 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
 using Intel.Overclocking.SDK;
-using Intel.Overclocking.SDK.Hardware;
-using Intel.Overclocking.SDK.System;
 using Intel.Overclocking.SDK.Tuning;
 using CC;
 using Microsoft.Win32;
@@ -22,11 +22,6 @@ namespace CPUOC
     /// </summary>
     public partial class MainWindow : Window
     {
-        private IniFile ini;
-        private CC.SystemMonitor.CPU_XTU XTUInfo;
-        private bool SupportVR = false;
-        private bool SupportVoltage = false;
-        private bool SupportPL = false;
 
         void Read_XTU_SetINFO()
         {

@@ -1,3 +1,5 @@
+using CPUOC.Model;
+using CPUOC30.Model;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -15,7 +17,6 @@ using System.Linq;
 using System.Management;
 using Microsoft.Win32;
 using System.Resources;
-using IntelOverclockingSDK;
 using System.Drawing.Imaging;
 using System.ServiceProcess;
 using System.Windows.Forms;

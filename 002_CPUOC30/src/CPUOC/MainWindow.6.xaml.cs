@@ -1,5 +1,5 @@
-using DCHUBridge;
-using IOSDK;
+using CPUOC.Model;
+using CPUOC30.Model;
 using Microsoft.Win32;
 using System;
 using System.Management;
@@ -11,7 +11,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
-using UnityInterface;
 
 namespace CPUOC
 {

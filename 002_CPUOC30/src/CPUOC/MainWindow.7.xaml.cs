@@ -3,10 +3,7 @@
  * class.
  */
 using Intel.Overclocking.SDK;
-using Intel.Overclocking.SDK.MSR;
-using Intel.Overclocking.SDK.OCMB;
 using Intel.Overclocking.SDK.Tuning;
-using Intel.Overclocking.SDK.Utility;
 using Microsoft.Win32;
 using System.ServiceProcess;
 using System.Windows;

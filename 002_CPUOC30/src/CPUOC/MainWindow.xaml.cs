@@ -1,3 +1,5 @@
+using CPUOC.Model;
+using CPUOC30.Model;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -9,12 +9,10 @@
  * with arrow cursors.
  */
 using CPUOC30.Model;
-using CPUOC30.Scripts;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
-using IntelOverclockingSDK;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
@@ -34,7 +32,6 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
-using XtuCommon.Enumerations;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.ListView;
 using Cursors = System.Windows.Input.Cursors;
 
@@ -343,7 +340,7 @@ namespace CPUOC30.View
             }
 
             // update value per seconds
-            UpdateUIPerSecond();
+            UpdateUI_PerCesond();
 
             // update datalist in listbox
             UpdateUI_ScaleDataList();
@@ -442,7 +439,7 @@ namespace CPUOC30.View
             value = ((ViewModel.IndexViewModel)DataContext).PL2;
             comboBox_CPUPL2Minc.SelectedItem = value;
 
-            value = ((ViewModel.IndexViewModel)DataContext).PL_Time;
+            value = (decimal)((ViewModel.IndexViewModel)DataContext).PL_Time;
 
             // fixed for PL Time > maximun
             if (value > ((ViewModel.IndexViewModel)DataContext).PLTimeDataList[((ViewModel.IndexViewModel)DataContext).PLTimeDataList.Count - 1])
@@ -487,7 +484,7 @@ namespace CPUOC30.View
                 value = ((ViewModel.IndexViewModel)DataContext).Voltage_GT;
                 comboBox_CPUAdaptive_Graphics.SelectedItem = value;
 
-                value = ((ViewModel.IndexViewModel)DataContext).Voltage_Override;
+                value = (decimal)((ViewModel.IndexViewModel)DataContext).Voltage_Override;
                 // Convert.ToString keeps the decimal's scale, so only a value whose text is
                 // exactly "0" maps to the translated Default entry; for example, 0.00 would give
                 // "0.00" and be selected as that text.

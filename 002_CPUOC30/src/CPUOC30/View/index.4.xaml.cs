@@ -9,7 +9,7 @@
  * runs that neighbour's handler in turn. The mouse handlers let the user drag the window by a band
  * centred at its top when it is not fullscreen. BTN_OK_Click queues a pass on the dispatcher that
  * reads every combo's text into the view model, derives Turbo_Max, hands the values on through
- * SetXTUInfoToZenrabexBuffer and disables saving.
+ * SetXTUInfoToInsydeBuffer and disables saving.
  */
 using CPUOC30.Model;
 using CPUOC30.ViewModel;
@@ -921,9 +921,9 @@ namespace CPUOC30.View
                 // assignment and before the buffer hand-off.
                 CPU_TurboMax_TEXTBOX.Text = ((IndexViewModel)this.DataContext).Turbo_Max.ToString();
 
-                ((IndexViewModel)this.DataContext).SetXTUInfoToZenrabexBuffer();
+                ((IndexViewModel)this.DataContext).SetXTUInfoToInsydeBuffer();
 
-                // SetXTUInfoToZenrabexBuffer has already run with every property set above. The
+                // SetXTUInfoToInsydeBuffer has already run with every property set above. The
                 // save button then stays disabled until the next slider or combo change calls
                 // CheckSaveButtonStatus.
                 SetSaveBtnEnable(false);

@@ -3,11 +3,9 @@
  * integer constants for status codes.
  */
 using CPUOC30.Model;
-using CPUOC30.Properties;
 using CPUOC30.ViewModel;
 using GalaSoft.MvvmLight.Messaging;
-using IntelOverclockingSDK;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Microsoft.Win32;
 using System.Diagnostics;
 using System.Management;

@@ -88,6 +88,7 @@ namespace CC.SystemMonitor
             public int default_voltage_offset;
             public uint PLTime_Default;
             public uint VR_Default;
+            public bool Default_VRAuto;
             public string CPU_NAME;
 
             public string Current_voltage;
@@ -100,7 +101,7 @@ namespace CC.SystemMonitor
 
             public int Current_PL1;
             public int Current_PL2;
-            public int Current_PLTime;
+            public float Current_PLTime;
 
             public int Current_Ratio1;
             public int Current_Ratio2;
@@ -361,6 +362,11 @@ namespace CC.SystemMonitor
                     tttt = ((UInt32)(buffer_outmsg[224]) << 24) + ((UInt32)(buffer_outmsg[223]) << 16) + ((UInt32)(buffer_outmsg[222]) << 8) + buffer_outmsg[221];
                     myCPUData.VR_Default = tttt;
                     temp = temp + "CPUOC_BG, Read_package_WMI18, AC mode VR temp=" + tttt + ", myCPUData.VR_Default=" + myCPUData.VR_Default + "\r\n";
+                }
+
+                if (myCPUData.VR_Default == 0xFFFFFFFF)
+                {
+                    myCPUData.Default_VRAuto = true;
                 }
 
                 UInt32 temp6 = 0;
