@@ -25,19 +25,6 @@ namespace CPUOC30.Tests
             Directory.Delete(dir, true);
         }
 
-        [Theory]
-        [InlineData(0x40, 0x800000, true)]
-        [InlineData(0x00, 0x800000, false)]
-        [InlineData(0x40, 0x000000, false)]
-        public void CpuOverclockingIsSupportedOnlyWithBothFirmwareBits(int wmi16, int wmi122, bool supported)
-        {
-            DCHU.SetWMI(0x10, (uint)wmi16);
-            DCHU.SetWMI(0x7A, (uint)wmi122);
-            DCHUModel model = new DCHUModel();
-
-            Assert.Equal(supported, model.IsSupport_CPUOC_WMI16() && model.IsSupport_CPUOC_Wmi122Bit23());
-        }
-
         [Fact]
         public void CustomIdIsTheThirdByteOfPackage17()
         {

@@ -1,0 +1,72 @@
+using System;
+using System.IO;
+using CPUOC.Model;
+using CPUOC30.ViewModel;
+using Xunit;
+
+namespace CPUOC30.Tests
+{
+    public class IndexViewModelTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "cpuoc30_" + Guid.NewGuid().ToString("N"));
+
+        public IndexViewModelTests()
+        {
+            Directory.CreateDirectory(dir);
+            Environment.SetEnvironmentVariable("INSYDEDCHU_STATE", Path.Combine(dir, "dchu.state"));
+            Environment.SetEnvironmentVariable("XTU_STATE", Path.Combine(dir, "xtu.state"));
+            File.WriteAllLines(Path.Combine(dir, "xtu.state"), new[] { "control 0 40 0", "control 1 100 0", "control 48 35 0 10,35,45,55", "control 29 44 0", "control 66 28 0 1,28,56", "control 47 90 0", "control 49 90 0 90,100" });
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void SavedValuesAreReadBackByTheNextStart()
+        {
+            IndexViewModel viewModel = new IndexViewModel();
+            viewModel.Initial();
+            viewModel.PL1 = 55;
+            viewModel.P_Core_1 = 48;
+            viewModel.SetXTUInfoToInsydeBuffer();
+
+            IndexViewModel next = new IndexViewModel();
+            next.Initial();
+
+            Assert.Equal(55, next.PL1);
+            Assert.Equal(48, next.P_Core_1);
+            Assert.Equal(4800, next.Turbo_Max);
+        }
+    
+        [Fact]
+        public void DefaultsTakeTheFirmwarePackageInWattsAndXtuWhereItHasNone()
+        {
+            byte[] buffer = new byte[256];
+            BitConverter.GetBytes(45000).CopyTo(buffer, 8);   // PL1 in milliwatts
+            DCHU.SetDCHU_Data(18, buffer, buffer.Length);
+            IndexViewModel viewModel = new IndexViewModel();
+            viewModel.Initial();
+            viewModel.PL1 = 60;
+            viewModel.PL2 = 100;
+
+            viewModel.GetDefaultInfo();
+
+            Assert.Equal(45, viewModel.PL1);
+            Assert.Equal(90, viewModel.PL2);
+        }
+
+        [Theory]
+        [InlineData(0x00, 0x000000, -1)]
+        [InlineData(0x40, 0x000000, -2)]
+        [InlineData(0x40, 0x800000, 0)]
+        public void OverclockingSupportReportsTheFirstMissingFirmwareBit(int wmi16, int wmi122, int expected)
+        {
+            DCHU.SetWMI(0x10, (uint)wmi16);
+            DCHU.SetWMI(0x7A, (uint)wmi122);
+
+            Assert.Equal(expected, new IndexViewModel().CheckSupportCPUOC());
+        }
+    }
+}
