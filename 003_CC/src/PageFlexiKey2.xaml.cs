@@ -15,16 +15,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
-using RawInput_dll;
-using SimpleWifi;
-using TEST_R5F_USB_FlexiKey;
 using Test1;
-using HIDDemo_CS;
 using System.Drawing;
 using System.Windows.Interop;
 using System.Threading;
 using CC.UControl;
-using WK.Libraries.BetterFolderBrowserNS;
 using CC.FlexiKey;
 using System.Windows.Threading;
 

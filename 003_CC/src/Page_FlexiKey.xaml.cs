@@ -9,7 +9,6 @@
  */
 using System.Windows;
 using System.Windows.Controls;
-using DDImageButton;
 using System.Windows.Resources;
 using System.Drawing.Imaging;
 

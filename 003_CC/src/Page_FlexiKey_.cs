@@ -23,8 +23,6 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using CC.FlexiKey;
 using CC.UControl;
-using CC.Win32_LightControl;
-using CC_NB.Class;
 using Microsoft.Win32;
 using Test1;
 using Set2Driver = CC.FlexiKey.Set2Driver;

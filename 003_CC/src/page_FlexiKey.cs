@@ -22,7 +22,6 @@ using System.Xaml;
 using Garnelia.CleDef;
 using CC.FlexiKey;
 using CC.UControl;
-using Color1;
 using MessageBox = System.Windows.MessageBox;
 
 namespace CC

@@ -13,7 +13,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
-using ConfigXml;
 using System.Windows.Interop;
 using System.Threading;
 using Microsoft.Win32;

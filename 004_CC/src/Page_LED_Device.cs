@@ -103,7 +103,7 @@ namespace CC
 				this.SP_LED_Mode.Children.Remove(this.SP_RB_Keyboard_RGB);
 				this.SP_LED_Mode.Children.Remove(this.SP_RB_Keyboard_White);
 				this.InitBrightnessUI(4);
-				this.InitPerkeyIo();
+				InitPerkeyIo();
 				// The layout language for this type comes from the device byte read here, not from
 				// Global.Flexikey_LED_Language as in the other cases.
 				this.GetPerkeyLayoutInfo(ref this.PerKeyType, ref this.PerKeyLang);
@@ -437,7 +437,7 @@ namespace CC
 		private void GetPerkeyLayoutInfo(ref int _perkey_type, ref int _perkey_language)
 		{
 			byte[] array = new byte[1];
-			this.GetLedData(17, 1, array, Convert.ToByte(array.Length));
+			GetLedData(17, 1, array, Convert.ToByte(array.Length));
 			_perkey_language = (int)array[0] & 15;
 			_perkey_type = ((int)array[0] >> 4 & 15);
 		}

@@ -10,7 +10,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
 using System.Runtime.InteropServices;
-using Keyboard_Guide;
 using Microsoft.Win32;
 
 namespace CC
