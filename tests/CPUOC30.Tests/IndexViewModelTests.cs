@@ -6,21 +6,11 @@ using Xunit;
 
 namespace CPUOC30.Tests
 {
-    public class IndexViewModelTests : IDisposable
+    public class IndexViewModelTests : State
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "cpuoc30_" + Guid.NewGuid().ToString("N"));
-
         public IndexViewModelTests()
         {
-            Directory.CreateDirectory(dir);
-            Environment.SetEnvironmentVariable("INSYDEDCHU_STATE", Path.Combine(dir, "dchu.state"));
-            Environment.SetEnvironmentVariable("XTU_STATE", Path.Combine(dir, "xtu.state"));
             File.WriteAllLines(Path.Combine(dir, "xtu.state"), new[] { "control 0 40 0", "control 1 100 0", "control 48 35 0 10,35,45,55", "control 29 44 0", "control 66 28 0 1,28,56", "control 47 90 0", "control 49 90 0 90,100" });
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(dir, true);
         }
 
         [Fact]

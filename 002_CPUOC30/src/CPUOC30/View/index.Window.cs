@@ -4,6 +4,7 @@
  * it fails, the way the main window's XTU check does.
  */
 using CPUOC30.Model;
+using Intel.Overclocking.SDK.ServiceInfo;
 using System;
 using System.Windows;
 using System.Windows.Media;
@@ -16,7 +17,8 @@ namespace CPUOC30.View
 
         private bool CheckPlatformCompatibility()
         {
-            var issues = new OverClockModel().GetPlatformCompatibilityIssues();
+            // Asked of the XTU service directly: the view model, and its model, come after this check.
+            var issues = ServiceInfoLibrary.Instance.ListPlatformCompatibilityIssues();
             if (issues.Count == 0)
                 return true;
             return Quit("CPUOC, Platform Compatibility Issues: " + string.Join(", ", issues), string.Join("\r\n", issues));
