@@ -25,6 +25,18 @@ namespace CPUOC_Background.Tests
             Assert.Equal(48, model.Current_Ratio[29]);
         }
 
+        [Fact]
+        public void CoreNumbersOfTheOlderCallersWriteTheSameRatioBytesAsXtuIds()
+        {
+            DCHU.SetCoreRatio(1, 50);
+            DCHU.SetCoreRatio(4, 49);
+            DCHU.SetCoreRatio(10, 47);
+
+            Assert.Equal(50, DCHU.GetCPUCoreRatioCurrentValue(29));
+            Assert.Equal(49, DCHU.GetCPUCoreRatioCurrentValue(32));
+            Assert.Equal(47, DCHU.GetCPUCoreRatioCurrentValue(108));
+        }
+
         [Theory]
         [InlineData(45000000)]   // microwatts
         [InlineData(45000)]      // milliwatts
@@ -44,12 +56,13 @@ namespace CPUOC_Background.Tests
         [Fact]
         public void UnsavedValuesFallBackToXtuDefaultsWhenFirmwareHasNone()
         {
-            Xtu("control 48 35 0 10,35,45,55", "control 29 44 0");
+            Xtu("control 48 35 0 10,35,45,55", "control 29 44 0", "control 32 43 0", "active 32 41");
 
             XTUModel model = new XTUModel();
 
             Assert.Equal(35, model.Current_PL1);
             Assert.Equal(44, model.GetCoreRatioDefault(29));
+            Assert.Equal(43, model.GetCoreRatioDefault(32));
             Assert.Equal(0, model.GetCoreRatioDefault(30));
         }
 

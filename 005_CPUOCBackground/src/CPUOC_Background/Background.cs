@@ -1165,7 +1165,7 @@ namespace CPUOC_Background
             {
                 if (xTUModel.TuningControls.Find(x => x.Id == 34) != null && xTUModel.TuningControls.Find(x => x.Id == 2) != null)
                 {
-                    DoubleCheck(2, Result_Temp, xTUModel);
+                    DoubleCheck(2, 0, xTUModel);
                     retStr += "CPUOC_BG, LoadDefault CPU Core Voltage 0x02, \r\n";
                     XTU_CurrentValue = xTUModel.TuningControls.Find(x => x.Id == 34).ActiveValue;
                     default_value = Convert.ToDecimal(xTUModel.Default_Voltage_Offset);
@@ -1195,9 +1195,9 @@ namespace CPUOC_Background
                 {
                     if (xTUModel.TuningControls.Find(x => x.Id == 83) != null && xTUModel.TuningControls.Find(x => x.Id == 100) != null)
                     {
-                        DoubleCheck(81, Result_Temp, xTUModel);
+                        DoubleCheck(81, 0, xTUModel);
                         retStr += "CPUOC_BG, LoadDefault CPU Graphics Core and Graphics Media Voltage 0x51, \r\n";
-                        XTU_CurrentValue = xTUModel.TuningControls.Find(x => x.Id == 34).ActiveValue;
+                        XTU_CurrentValue = xTUModel.TuningControls.Find(x => x.Id == 83).ActiveValue;
                         default_value = Convert.ToDecimal(xTUModel.Default_Voltage_GT);
                         //Writing BIOS voltage_offset to XTU:
                         //Prevent the case that a limited ratio is load and executing mode will down grade the ratio.
@@ -1205,7 +1205,7 @@ namespace CPUOC_Background
                         default_value--;
                         if (default_value != XTU_CurrentValue)
                         {
-                            WriteToXTU(34, Result_Temp, default_value, xTUModel);
+                            WriteToXTU(83, Result_Temp, default_value, xTUModel);
                             retStr += "CPUOC_BG, LoadDefault CPU Graphics Core and Graphics Media Voltage Value=" + Result_Temp + "\r\n";
                         }
                     }

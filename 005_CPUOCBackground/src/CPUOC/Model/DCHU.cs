@@ -274,42 +274,52 @@ namespace CPUOC.Model
 
             switch (id)
             {
+                case 1:
                 case 29:
                     WriteAppSettings(6, 53, 1, ref b[0]);
                     break;
+                case 2:
                 case 30:
                     WriteAppSettings(6, 54, 1, ref b[0]);
                     break;
+                case 3:
                 case 31:
                     WriteAppSettings(6, 55, 1, ref b[0]);
 
                     break;
+                case 4:
                 case 32:
                     WriteAppSettings(6, 56, 1, ref b[0]);
 
                     break;
+                case 5:
                 case 42:
                     WriteAppSettings(6, 57, 1, ref b[0]);
 
                     break;
+                case 6:
                 case 43:
                     WriteAppSettings(6, 58, 1, ref b[0]);
 
                     break;
+                case 7:
                 case 96:
 
                     WriteAppSettings(6, 59, 1, ref b[0]);
 
                     break;
+                case 8:
                 case 97:
 
                     WriteAppSettings(6, 60, 1, ref b[0]);
 
                     break;
+                case 9:
                 case 107:
                     WriteAppSettings(6, 75, 1, ref b[0]);
 
                     break;
+                case 10:
                 case 108:
                     WriteAppSettings(6, 76, 1, ref b[0]);
 

@@ -575,7 +575,7 @@ namespace CPUOC_Background.Model
                 }
                 else
                 {
-                    Default_Ratio.Add(32, decimal_temp);
+                    Default_Ratio.Add(32, decimal_defaultValue);
                 }
             }
             else
