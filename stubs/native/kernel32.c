@@ -1,7 +1,12 @@
 /* Stand-in for the kernel32.dll dynamic-loading calls (LoadLibrary, GetProcAddress, FreeLibrary)
  * under Mono: a Windows library name such as "ryzen.dll" is opened as libryzen.so from the folder
  * that holds this library, then by the usual search. GetPrivateProfileString (A: UTF-8, W: UTF-16)
- * reads a key of a section of a UTF-8 INI file, case-blind, or hands back the default. */
+ * reads a key of a section of a UTF-8 INI file, case-blind, or hands back the default.
+ * The ACPI notification device \\?\ACPI#CLV0001#1#{86994c74-...} (CreateFile, CreateEvent, DeviceIoControl with
+ * IOCTL_ACPIBIOS_WAIT_EVENT and IOCTL_ACPIBIOS_GET_NOTIFY_VALUE, WaitForSingleObject, ResetEvent, CloseHandle)
+ * hands out the notify values of the text file named by ACPI_NOTIFY (default ./acpi_notify.txt), one a line:
+ * WaitForSingleObject returns when a line not yet handed out is there (or fails when a signal interrupts it),
+ * GET_NOTIFY_VALUE hands out that line. */
 #define _GNU_SOURCE
 #include <ctype.h>
 #include <dlfcn.h>
@@ -10,6 +15,7 @@
 #include <stdlib.h>
 #include <string.h>
 #include <strings.h>
+#include <unistd.h>
 
 void *LoadLibrary(const char *name)
 {
@@ -113,4 +119,78 @@ int GetPrivateProfileStringW(const uint16_t *section, const uint16_t *key, const
     }
     ret[n] = 0;
     return n;
+}
+
+#define IOCTL_ACPIBIOS_WAIT_EVENT 0x00322404
+#define IOCTL_ACPIBIOS_GET_NOTIFY_VALUE 0x00322408
+#define ACPI_DEVICE "\\\\?\\ACPI#CLV0001#1#{86994c74-ad43-4812-b7e7-0c420b5c5fd7}"
+
+typedef struct handle { struct handle *device, *event; int handed, signaled; } handle;
+
+/* The notify values not yet handed out: reads line `index` (counting non-empty lines) into *value. */
+static int notify_line(int index, long long *value)
+{
+    const char *path = getenv("ACPI_NOTIFY");
+    char line[256];
+    FILE *f = fopen(path && *path ? path : "acpi_notify.txt", "r");
+    int n = 0, found = 0;
+    if (!f) return 0;
+    while (!found && fgets(line, sizeof line, f)) {
+        char *p = line + strspn(line, " \t");
+        if (*p == '\r' || *p == '\n' || !*p) continue;
+        if (n++ == index) { *value = strtoll(p, NULL, strncasecmp(p, "0x", 2) ? 10 : 16); found = 1; }
+    }
+    fclose(f);
+    return found;
+}
+
+void *CreateFile(const char *name, unsigned access, unsigned share, void *security, unsigned mode, unsigned options, void *tmpl)
+{
+    return strcasecmp(name, ACPI_DEVICE) ? (void *)-1 : calloc(1, sizeof(handle));
+}
+
+void *CreateEvent(void *security, int manual, int initial, const char *name)
+{
+    handle *e = calloc(1, sizeof(handle));
+    e->signaled = initial;
+    return e;
+}
+
+int DeviceIoControl(handle *h, unsigned code, void *in, int in_size, void *out, unsigned out_size, unsigned *returned, void *overlapped)
+{
+    long long value;
+    if (code == IOCTL_ACPIBIOS_WAIT_EVENT && in) {
+        h->event = *(handle **)in;
+        h->event->device = h;
+        return 1;
+    }
+    if (code == IOCTL_ACPIBIOS_GET_NOTIFY_VALUE && out && out_size >= 8 && notify_line(h->handed, &value)) {
+        h->handed++;
+        memcpy(out, &value, 8);
+        if (returned) *returned = 8;
+        return 1;
+    }
+    return 0;
+}
+
+unsigned WaitForSingleObject(handle *e, unsigned ms)
+{
+    long long value;
+    for (unsigned waited = 0;; waited += 10) {
+        if (e->device && notify_line(e->device->handed, &value)) e->signaled = 1;
+        if (e->signaled) return 0;
+        if (ms != 0xFFFFFFFF && waited >= ms) return 0x102;
+        if (usleep(10000) != 0) return 0xFFFFFFFF; /* interrupted, e.g. by the runtime ending the thread */
+    }
+}
+
+int ResetEvent(handle *e)
+{
+    e->signaled = 0;
+    return 1;
+}
+
+void CloseHandle(handle *h)
+{
+    if (h != (void *)-1) free(h);
 }

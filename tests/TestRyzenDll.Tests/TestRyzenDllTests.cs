@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Collections.Concurrent;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -56,6 +58,24 @@ namespace TestRyzenDll.Tests
             var dchu = new DCHU();
             dchu.WriteAppSettings(2, 10, 2, new byte[] { 5, 6 });
             Assert.Equal(new byte[] { 0, 5, 6 }, dchu.ReadAppSettings(2, 9, 3));
+        }
+
+        [Fact]
+        public void Notifications_ReachRaiseCustomEventInOrder()
+        {
+            string notify = Path.Combine(Root, "acpi_notify.txt");
+            Environment.SetEnvironmentVariable("ACPI_NOTIFY", notify);
+            File.WriteAllLines(notify, new[] { "128", "0x93" });
+            var values = new BlockingCollection<string>();
+            var dchu = new DCHU();
+            dchu.RaiseCustomEvent += (sender, e) => values.Add(e.Message);
+            SynchronizationContext.SetSynchronizationContext(null); // xunit's context would wait for the endless worker
+
+            dchu.backgroundWorker1.RunWorkerAsync();
+
+            Assert.True(values.TryTake(out string first, 5000));
+            Assert.True(values.TryTake(out string second, 5000));
+            Assert.Equal(new[] { "128", "147" }, new[] { first, second });
         }
 
         [Fact]

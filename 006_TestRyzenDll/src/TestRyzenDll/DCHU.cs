@@ -168,6 +168,7 @@ namespace TestRyzenDll
         {
             inlog = new System.Diagnostics.EventLog();
             outlog = new System.Diagnostics.EventLog();
+            backgroundWorker1.DoWork += backgroundWorker1_DoWork;
 
             try
             {

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace TestRyzenDll
 {
-    class garnelia_AMD_dll
+    public class garnelia_AMD_dll
     {
 
         [DllImport("kernel32.dll")]
