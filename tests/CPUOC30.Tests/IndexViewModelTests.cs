@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using CPUOC.Model;
+using CPUOC30.Model;
 using CPUOC30.ViewModel;
 using Xunit;
 
@@ -45,6 +46,43 @@ namespace CPUOC30.Tests
 
             Assert.Equal(45, viewModel.PL1);
             Assert.Equal(90, viewModel.PL2);
+        }
+
+        [Fact]
+        public void RestoredVoltagesAreTheFirmwareDefaultsAndItemsOfTheirLists()
+        {
+            byte[] buffer = new byte[256];
+            buffer[176] = 50;    // core and cache offset -50
+            buffer[180] = 100;   // graphics offset -100
+            DCHU.SetDCHU_Data(18, buffer, buffer.Length);
+            File.AppendAllLines(Path.Combine(dir, "xtu.state"), new[] { "control 2 1 0" });   // voltage override 1
+            IndexViewModel viewModel = new IndexViewModel();
+            viewModel.Initial();
+            viewModel.Voltage_Offset = -10;
+            viewModel.Voltage_GT = -20;
+            viewModel.Voltage_Override = 1.5f;
+
+            viewModel.GetDefaultInfo();
+
+            Assert.Equal(-50, viewModel.Voltage_Offset);
+            Assert.Equal(-100, viewModel.Voltage_GT);
+            Assert.Equal(1, viewModel.Voltage_Override);
+            // The window selects them in its lists as decimal, decimal and text.
+            Assert.Contains((decimal)viewModel.Voltage_Offset, viewModel.VoltageOffsetDataList);
+            Assert.Contains((decimal)viewModel.Voltage_GT, viewModel.GraphicsVoltageOffsetDataList);
+            Assert.Contains(viewModel.Voltage_Override.ToString(), viewModel.OverrideVoltageDataList);
+        }
+
+        [Fact]
+        public void MemoryMaximumIsTheSpeedOfTheRamRead()
+        {
+            OverClockModel model = new OverClockModel();
+            model.memory_speed_max = 3200;   // whatever it held before the read
+
+            model.Initial();
+
+            // Mono has no WMI: no memory module is read, so the RAM's speed is 0.
+            Assert.Equal(0, model.memory_speed_max);
         }
 
         [Theory]

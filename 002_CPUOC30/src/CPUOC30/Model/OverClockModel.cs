@@ -154,7 +154,7 @@ namespace CPUOC30.Model
         public int turbo_min;
         public int turbo_max;
         /// <summary>
-        /// Not assigned anywhere in this class.
+        /// The RAM's speed, set by GetMemoryInfo.
         /// </summary>
         public int memory_speed_max;
         /// <summary>
@@ -422,6 +422,7 @@ namespace CPUOC30.Model
             // Written after the try, so a failed query still stores whatever total had been
             // reached.
             MyGarneliaMemory.Capacity = GetRamValue;
+            memory_speed_max = MyGarneliaMemory.Speed;
 
             // MiB to GiB with two decimals and no trailing zeros: 16384 MiB gives "16", 15872 MiB
             // gives "15.5", and no modules gives "0".

@@ -179,17 +179,17 @@ namespace CPUOC30.View {
             // selection.
             if (((CPUOC30.ViewModel.IndexViewModel)(this.DataContext)).IsControlCenterControlCPU_UnderVolting)
             {
-                comboBox_CPUAdaptive_Offset.SelectedItem = ((CPUOC30.ViewModel.IndexViewModel)(this.DataContext)).Voltage_Offset;
+                comboBox_CPUAdaptive_Offset.SelectedItem = (decimal)((CPUOC30.ViewModel.IndexViewModel)(this.DataContext)).Voltage_Offset;
                 // An override of 0 stands for the translated "_Default" entry rather than the
-                // number 0, so it is selected by that string. Any other value is selected as the
-                // number itself.
+                // number 0, so it is selected by that string. Any other value is selected as its
+                // text, the form the list holds.
                 if (((CPUOC30.ViewModel.IndexViewModel)(this.DataContext)).Voltage_Override == 0) {
                     comboBox_CPUAdaptive_override.SelectedItem = ((CPUOC30.ViewModel.IndexViewModel)(this.DataContext)).TranslationLanguage("_Default");
                 } else {
-                    comboBox_CPUAdaptive_override.SelectedItem = ((CPUOC30.ViewModel.IndexViewModel)(this.DataContext)).Voltage_Override;
+                    comboBox_CPUAdaptive_override.SelectedItem = ((CPUOC30.ViewModel.IndexViewModel)(this.DataContext)).Voltage_Override.ToString();
                 }
                 
-                comboBox_CPUAdaptive_Graphics.SelectedItem = ((CPUOC30.ViewModel.IndexViewModel)(this.DataContext)).Voltage_GT;
+                comboBox_CPUAdaptive_Graphics.SelectedItem = (decimal)((CPUOC30.ViewModel.IndexViewModel)(this.DataContext)).Voltage_GT;
                 // The graphics offset row is shown only when Custom_Id is 1. Hidden, unlike
                 // Collapsed, keeps the row's layout space.
                 if (((CPUOC30.ViewModel.IndexViewModel)(this.DataContext)).Custom_Id == 1)
