@@ -1,10 +1,11 @@
 /*
- * The control center's start: shows the loading window, creates the pages in the host window,
- * initialises them, then opens them and closes the loading window.
+ * The control center's start: shows the loading window and, once it has been painted, creates the
+ * pages in the host window, initialises them, then opens them and closes the loading window.
  */
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Threading;
 
 namespace CC
 {
@@ -21,7 +22,12 @@ namespace CC
             base.OnStartup(e);
             loading splash = new loading();
             splash.Show();
+            // The pages are built once the loading window has been painted.
+            Dispatcher.BeginInvoke(DispatcherPriority.Background, new Action(() => Open(splash)));
+        }
 
+        void Open(loading splash)
+        {
             Page_FlexiKey flexiKey = new Page_FlexiKey();
             Page_extra_setting extraSetting = new Page_extra_setting();
             // The LED page runs Init_UI and Open_UI itself when it is loaded.
