@@ -114,6 +114,7 @@ namespace CC
             }
             #endregion
 
+            Update_Skin_color();
             // Cleared before LoadMultiLang so that later slider changes made by the user open the
             // confirmation dialog.
             Init = false;
@@ -196,12 +197,13 @@ namespace CC
         }
 
         /// <summary>
-        /// Checking any of these radio buttons raises RB_Skin_Color_Checked, so a match here also
-        /// repaints the border and writes window_Color.
+        /// Checks the button of the stored colour (window_Color). Checking any of these radio
+        /// buttons raises RB_Skin_Color_Checked, so a match here also repaints the border and
+        /// writes window_Color.
         /// </summary>
         public void Update_Skin_color()
         {
-            switch (0xC40C9C)
+            switch (Global.RW_REG.window_Color)
             {
                 case 0xFF0000:
                     RB_Skin_FF0000.IsChecked = true;

@@ -22,14 +22,14 @@ namespace CC.UControl
             Content = panel;
         }
 
-        /// <summary>The icon file; an empty or missing file shows no icon.</summary>
+        /// <summary>The icon file; an empty or missing file shows the default profile image.</summary>
         public string ImageFileName
         {
             get { return imageFileName; }
             set
             {
                 imageFileName = value ?? "";
-                image.Source = File.Exists(imageFileName) ? new BitmapImage(new Uri(Path.GetFullPath(imageFileName))) : null;
+                image.Source = new BitmapImage(File.Exists(imageFileName) ? new Uri(Path.GetFullPath(imageFileName)) : new Uri("/CC;component/Image/Page_FlexiKey/profile/btn_profile_normal.png", UriKind.RelativeOrAbsolute));
             }
         }
     }
