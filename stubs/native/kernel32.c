@@ -125,7 +125,7 @@ int GetPrivateProfileStringW(const uint16_t *section, const uint16_t *key, const
 #define IOCTL_ACPIBIOS_GET_NOTIFY_VALUE 0x00322408
 #define ACPI_DEVICE "\\\\?\\ACPI#CLV0001#1#{86994c74-ad43-4812-b7e7-0c420b5c5fd7}"
 
-typedef struct handle { struct handle *device, *event; int handed, signaled; } handle;
+typedef struct handle { struct handle *device; int handed, signaled; } handle;
 
 /* The notify values not yet handed out: reads line `index` (counting non-empty lines) into *value. */
 static int notify_line(int index, long long *value)
@@ -160,8 +160,7 @@ int DeviceIoControl(handle *h, unsigned code, void *in, int in_size, void *out, 
 {
     long long value;
     if (code == IOCTL_ACPIBIOS_WAIT_EVENT && in) {
-        h->event = *(handle **)in;
-        h->event->device = h;
+        (*(handle **)in)->device = h;
         return 1;
     }
     if (code == IOCTL_ACPIBIOS_GET_NOTIFY_VALUE && out && out_size >= 8 && notify_line(h->handed, &value)) {
