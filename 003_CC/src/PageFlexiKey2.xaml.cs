@@ -294,7 +294,8 @@ namespace CC
 
         /// <summary>
         /// Keeps the four action check boxes mutually exclusive, then passes the chosen action to
-        /// Update_Keyinfo. Unchecking the clicked box leaves all four unchecked.
+        /// Update_Keyinfo. Unchecking the clicked box leaves all four unchecked. The tip label and
+        /// box show only while an action is chosen.
         /// </summary>
         private void CB_Action_group_Click(object sender, RoutedEventArgs e)
         {
@@ -315,6 +316,7 @@ namespace CC
             {
                 CB_DisableKey.IsChecked = false;
             }
+            T_Tooltip.Visibility = grid_TB_tooltip.Visibility = item.IsChecked == true ? Visibility.Visible : Visibility.Hidden;
             Update_Keyinfo();
 
 
@@ -377,6 +379,7 @@ namespace CC
                 return;
             }
             KeyInfo_CurrentIndex = index;
+            T_Tooltip.Visibility = grid_TB_tooltip.Visibility = Visibility.Visible;
 
             if (myKeyInfo[KeyInfo_CurrentIndex].ActionType == KeyGlobal.KeyActionType.keypress)
             {
