@@ -365,9 +365,10 @@ namespace CC.SystemMonitor
 
                 CPUOC.DCHU.SetDCHU_Data(3, buffer, buffer.Length);
             }
-            catch
+            catch (Exception ex)
             {
-
+                CPUOC.DebugLog.WriteDbgLog2Inlog("CPUOC, Write_package2_WMI3 failed: " + ex.Message);
+                throw;
             }
         }
 
@@ -378,8 +379,9 @@ namespace CC.SystemMonitor
 
             try
             {
-                ManagementObjectSearcher Srchr = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_PhysicalMemory");
-                foreach (ManagementBaseObject ManagementBaseObject in Srchr.Get())
+                using (ManagementObjectSearcher Srchr = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_PhysicalMemory"))
+                using (ManagementObjectCollection Results = Srchr.Get())
+                foreach (ManagementBaseObject ManagementBaseObject in Results)
                 {
                     var Response = (ManagementObject)ManagementBaseObject;
 
