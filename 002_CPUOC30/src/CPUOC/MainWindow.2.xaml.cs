@@ -529,6 +529,7 @@ namespace CPUOC
                 //Get XTU Servic Only
                 ServiceController[] scServices = ServiceController.GetServices();
                 ServiceController xtu = scServices.FirstOrDefault(s => s.ServiceName == "XTU3SERVICE");
+                foreach (ServiceController svc in scServices) svc.Dispose();
                 if (xtu == null)
                 {
                     DebugLog.WriteDbgLog2Inlog("CPUOC, XTU Not Found");
@@ -540,7 +541,8 @@ namespace CPUOC
                 else
                 {
                     //Check XTU Service is running
-                    ServiceController sc = new ServiceController();
+                    using (ServiceController sc = new ServiceController())
+                    {
                     sc.ServiceName = "XTU3SERVICE";
                     if (sc.Status == ServiceControllerStatus.Running)
                     {
@@ -551,6 +553,7 @@ namespace CPUOC
                     else if (sc.Status == ServiceControllerStatus.Stopped)
                     {
                         sc.Start();
+                    }
                     }
                 }
                 Thread.Sleep(100);
