@@ -221,7 +221,7 @@ namespace CPUOC
                     strMsg += "CPUOC, Read_XTU_SetINFO, nPowerMode == 2 && IsSaved != 1, XTUInfo.myCPUData.Current_VR=" + XTUInfo.myCPUData.Current_VR + ", auto=" + XTUInfo.myCPUData.Current_VRAuto + "\r\n";
                 }
 
-                ini.Write("CURRENT_AUTO", bAuto.ToString(), "CPU_VR");
+                ini.Write("CURRENT_AUTO", XTUInfo.myCPUData.Current_VRAuto.ToString(), "CPU_VR");
                 ini.Write("DEFAULT_AUTO", XTUInfo.myCPUData.Default_VRAuto.ToString(), "CPU_VR");
 
                 ini.Write("CURRENT_VALUE", XTUInfo.myCPUData.Current_VR.ToString(), "CPU_VR");
