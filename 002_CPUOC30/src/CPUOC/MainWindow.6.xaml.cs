@@ -401,6 +401,8 @@ namespace CPUOC
 
                 if (SL_ratio8.Value > SL_ratio7.Value)
                     SL_ratio7.Value = SL_ratio8.Value;
+                if (SL_ratio8.Value < SL_ratio9.Value)
+                    SL_ratio9.Value = SL_ratio8.Value;
 
                 SetSaveBtnEnable(true);
             }
@@ -423,6 +425,8 @@ namespace CPUOC
             {
                 if (SL_ratio9.Value > SL_ratio8.Value)
                     SL_ratio8.Value = SL_ratio9.Value;
+                if (SL_ratio9.Value < SL_ratio10.Value)
+                    SL_ratio10.Value = SL_ratio9.Value;
 
                 SetSaveBtnEnable(true);
             }
