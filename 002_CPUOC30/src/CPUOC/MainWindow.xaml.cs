@@ -511,6 +511,10 @@ namespace CPUOC
             {
                 throw;
             }
+            finally
+            {
+                CPUUtilizationCounter.Dispose();
+            }
             return Usage;
         }
 
