@@ -31,11 +31,13 @@ namespace CPUOC30.Model
             }
             else
             {
-                EventLog LogInfo = new EventLog();
-                LogInfo.Source = "PowerBIOSServer_Out";
-                LogInfo.Log = "OutLog";
+                using (EventLog LogInfo = new EventLog())
+                {
+                    LogInfo.Source = "PowerBIOSServer_Out";
+                    LogInfo.Log = "OutLog";
 
-                LogInfo.WriteEntry(log);
+                    LogInfo.WriteEntry(log);
+                }
                 return true; 
             }
         }
@@ -52,11 +54,13 @@ namespace CPUOC30.Model
             }
             else
             {
-                EventLog LogInfo = new EventLog();
-                LogInfo.Source = "PowerBIOSServerSource";
-                LogInfo.Log = "PowerBIOSServerLog";
+                using (EventLog LogInfo = new EventLog())
+                {
+                    LogInfo.Source = "PowerBIOSServerSource";
+                    LogInfo.Log = "PowerBIOSServerLog";
 
-                LogInfo.WriteEntry(log);
+                    LogInfo.WriteEntry(log);
+                }
                 return true;
             }
         }
