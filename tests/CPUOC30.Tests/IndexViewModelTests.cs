@@ -74,6 +74,19 @@ namespace CPUOC30.Tests
         }
 
         [Fact]
+        public void AutoMarkerAsTheVrDefaultMakesVrAutomatic()
+        {
+            string auto = decimal.MaxValue.ToString();
+            File.AppendAllLines(Path.Combine(dir, "xtu.state"), new[] { "control 102 " + auto + " 0 " + auto + ",100,140" });
+            IndexViewModel viewModel = new IndexViewModel();
+
+            viewModel.Initial();
+
+            Assert.True(viewModel.CPU_VR_Auto);
+            Assert.Equal(0, viewModel.CPU_VR);
+        }
+
+        [Fact]
         public void MemoryMaximumIsTheSpeedOfTheRamRead()
         {
             OverClockModel model = new OverClockModel();

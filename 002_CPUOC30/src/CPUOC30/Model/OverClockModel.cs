@@ -388,9 +388,10 @@ namespace CPUOC30.Model
             try
             {
                 // Each Win32_PhysicalMemory instance describes one installed module.
-                ManagementObjectSearcher InfoSearcher = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_PhysicalMemory");
-
-                foreach (ManagementObject queryObj in InfoSearcher.Get())
+                using (ManagementObjectSearcher InfoSearcher = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_PhysicalMemory"))
+                using (ManagementObjectCollection InfoCollection = InfoSearcher.Get())
+                foreach (ManagementObject queryObj in InfoCollection)
+                using (queryObj)
                 {
                     // Unboxes FormFactor as ushort; a null or differently typed value throws and
                     // ends the scan through the catch below.
@@ -746,8 +747,9 @@ namespace CPUOC30.Model
                 }
                 CPU_VR_Auto_Default_From_XTU = autoAvailable;
                 // The numeric default is truncated to int; when XTU uses the sentinel as its
-                // default, this cast throws, because decimal.MaxValue does not fit in an int.
-                CPU_VR_Default_From_XTU = (int)temp;
+                // default, the field stays at zero, because decimal.MaxValue does not fit in an int.
+                if (temp != decimal.MaxValue)
+                    CPU_VR_Default_From_XTU = (int)temp;
             }
             else
             {
@@ -1148,14 +1150,16 @@ namespace CPUOC30.Model
         {
             int TurboCode = 0;
             PowerShell psinstance;
-            psinstance = PowerShell.Create();
-            // Runs a PowerShell pipeline in process; a non-numeric result makes Convert.ToInt32
-            // throw out of Initial.
-            psinstance.AddScript("(Get-CimInstance CIM_Processor).MaxClockSpeed");
-            // With several processor instances, the last value returned wins.
-            foreach (var item in psinstance.Invoke())
+            using (psinstance = PowerShell.Create())
             {
-                TurboCode = Convert.ToInt32(item.ToString());
+                // Runs a PowerShell pipeline in process; a non-numeric result makes Convert.ToInt32
+                // throw out of Initial.
+                psinstance.AddScript("(Get-CimInstance CIM_Processor).MaxClockSpeed");
+                // With several processor instances, the last value returned wins.
+                foreach (var item in psinstance.Invoke())
+                {
+                    TurboCode = Convert.ToInt32(item.ToString());
+                }
             }
 
             return TurboCode;
@@ -1422,7 +1426,7 @@ namespace CPUOC30.Model
                     List<decimal> tempPLTime = new List<decimal>();
                     // Uses XTU's supported PL time values in their own order, without the
                     // decimal.MaxValue sentinel.
-                    tempPLTime = TuningControls.Find(x => x.Id == (uint)TuningControlIds.PowerLimit1TimeValue).SupportedValues;
+                    tempPLTime = TuningControls.Find(x => x.Id == (uint)TuningControlIds.PowerLimit1TimeValue)?.SupportedValues;
                     if (tempPLTime == null)
                     {
                         DebugLog.WriteDbgLog2Inlog("CPUOC, GetDataList, x.Id == 66 == null");
@@ -1553,7 +1557,8 @@ namespace CPUOC30.Model
             {
                 // A new controller each pass makes Status a fresh query, since a ServiceController
                 // otherwise keeps its first status until Refresh is called.
-                ServiceController xtuService = new ServiceController();
+                using (ServiceController xtuService = new ServiceController())
+                {
                 xtuService.ServiceName = "XTU3SERVICE";
 
                 if (xtuService.Status == ServiceControllerStatus.Running)
@@ -1570,6 +1575,7 @@ namespace CPUOC30.Model
                     {
                         xtuService.Start();
                     }
+                }
                 }
 
                 // Pauses 100 ms between status checks; the loop ends early only through the return
