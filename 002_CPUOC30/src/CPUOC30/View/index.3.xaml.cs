@@ -323,8 +323,8 @@ namespace CPUOC30.View
                 int img_path_index = 0;
                 // The branches pick one of the dial images clock_0 through clock_12. A reading at
                 // or above Turbo_Max gives 12, a reading between Turbo_Min and Turbo_Max gives 11,
-                // and a zero reading otherwise gives 0.
-                if (CPU_Frequency_Per_Second >= (this.DataContext as IndexViewModel).Turbo_Max)
+                // and a zero reading or a zero Turbo_Max gives 0.
+                if ((this.DataContext as IndexViewModel).Turbo_Max != 0 && CPU_Frequency_Per_Second >= (this.DataContext as IndexViewModel).Turbo_Max)
                 {
                     img_path_index = 12;
                 }
