@@ -161,11 +161,12 @@ namespace CPUOC30.View {
             comboBox_CPUPL1Minc.Text = ((CPUOC30.ViewModel.IndexViewModel)(this.DataContext)).PL1.ToString();
             comboBox_CPUPLTMinc.Text = ((CPUOC30.ViewModel.IndexViewModel)(this.DataContext)).PL_Time.ToString();
             comboBox_CPUPL2Minc.Text = ((CPUOC30.ViewModel.IndexViewModel)(this.DataContext)).PL2.ToString();
-            // In automatic VR mode only the check box is set. Only the manual branch writes the VR
-            // limit value and makes its grid visible.
+            // In automatic VR mode the check box is set and the VR limit grid is hidden. Only the
+            // manual branch writes the VR limit value and makes its grid visible.
             if (((CPUOC30.ViewModel.IndexViewModel)(this.DataContext)).CPU_VR_Auto)
             {
                 check_VRAuto.IsChecked = true;
+                grid_VRlimit.Visibility = Visibility.Hidden;
             }
             else
             {
