@@ -552,6 +552,7 @@ namespace CC
                     // Converts the GDI icon handle into a WPF image source of the icon's full size
                     // so it can be shown in image_AppIcon.
                     System.Windows.Media.ImageSource imageSource = Imaging.CreateBitmapSourceFromHIcon(Appicon.Handle, new Int32Rect(0, 0, Appicon.Width, Appicon.Height), BitmapSizeOptions.FromEmptyOptions());
+                    Appicon.Dispose();
                     image_AppIcon.Source = imageSource;
                     T_AppPath.Text = filename;
                     return true;
@@ -792,6 +793,14 @@ namespace CC
         {
             Console.WriteLine("Delete ");
             int ListOfSelected = listBox_ExpressKey.SelectedIndex;
+            if (ListOfSelected == -1)
+            {
+                ListOfSelected = list_KeyGroups.FindIndex(g => (object)g.BTN_Delete_KeyGroup == sender);
+                if (ListOfSelected == -1)
+                {
+                    return;
+                }
+            }
             int key_count;
             for (int n = 0; n < myKeyInfo[KeyInfo_CurrentIndex].MacroKey.Count; n++)
             {
