@@ -389,13 +389,13 @@ namespace CC
             // phone icon to 0.2 opacity.
             if (device.Length == 0)
             {
-                T_connect_staus.Text = "Disconnected";
+                T_connect_staus.Text = Lang_Disconnected;
                 T_phome_name.Text = "";
                 Image_Page_ExtraSetting_ic_phone_png.Opacity = 0.2;
             }
             else
             {
-                T_connect_staus.Text = "Connected";
+                T_connect_staus.Text = Lang_Connected;
                 T_phome_name.Text = device;
                 Image_Page_ExtraSetting_ic_phone_png.Opacity = 1;
             }
