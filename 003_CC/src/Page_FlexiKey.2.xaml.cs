@@ -125,18 +125,21 @@ namespace CC
                 return false;
             }
 
-            // The in-memory list is cleared before parsing and is then replaced by whatever
-            // XmlRW.LoadXml hands back through its out parameter, so the previous profiles are not
-            // kept when the load fails.
-            _profileInfo.Clear();                   //　清除既有的設定列表
+            // The in-memory list is replaced by what XmlRW.LoadXml hands back through its out
+            // parameter only when the load succeeds with profiles; otherwise the previous
+            // profiles are kept.
+            var previousProfiles = _profileInfo;
             if (!XmlRW.LoadXml(fileName, out _profileInfo))        // 讀取xml
             {
+                _profileInfo = previousProfiles;
                 return false;
             }
             if (_profileInfo.Count == 0)
             {
+                _profileInfo = previousProfiles;
                 return false;
             }
+            previousProfiles.Clear();                   //　清除既有的設定列表
             return true;
         }
 
@@ -246,6 +249,7 @@ namespace CC
                     if (result != (-1))
                     {
                         myKeyInfo[result].KeyName = loadInfo.KeyName;
+                        myKeyInfo[result].Tip = loadInfo.Tip;
                         myKeyInfo[result].ActionType = loadInfo.ActionType;
                         myKeyInfo[result].AppPath = loadInfo.AppPath;
                         myKeyInfo[result].AppEventId = loadInfo.AppEventId;
@@ -868,21 +872,27 @@ namespace CC
             // such as a program's icon.
             if (filename.Contains(@".png") || filename.Contains(@".jpg"))
             {
-                BitmapDecoder decoder = BitmapDecoder.Create(
-                                    new FileStream(filename, FileMode.OpenOrCreate, FileAccess.Read), //   判定檔案類型
-                                    BitmapCreateOptions.None,
-                                    BitmapCacheOption.None);
+                using (FileStream stream = new FileStream(filename, FileMode.OpenOrCreate, FileAccess.Read))
+                {
+                    BitmapDecoder decoder = BitmapDecoder.Create(
+                                        stream, //   判定檔案類型
+                                        BitmapCreateOptions.None,
+                                        BitmapCacheOption.OnLoad);
 
-                Image_new_profile_image.Source = decoder.Frames[0];
+                    Image_new_profile_image.Source = decoder.Frames[0];
+                }
             }
             else
             {
-                System.Windows.Media.ImageSource imageSource = System.Windows.Interop.Imaging.CreateBitmapSourceFromHIcon(      // Icon-->Media.ImageSource，使用Windows.Interop.Imaging來轉
-                        System.Drawing.Icon.ExtractAssociatedIcon(filename).Handle,
-                        System.Windows.Int32Rect.Empty,
-                        System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+                using (System.Drawing.Icon icon = System.Drawing.Icon.ExtractAssociatedIcon(filename))
+                {
+                    System.Windows.Media.ImageSource imageSource = System.Windows.Interop.Imaging.CreateBitmapSourceFromHIcon(      // Icon-->Media.ImageSource，使用Windows.Interop.Imaging來轉
+                            icon.Handle,
+                            System.Windows.Int32Rect.Empty,
+                            System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
 
-                Image_new_profile_image.Source = imageSource;
+                    Image_new_profile_image.Source = imageSource;
+                }
             }
         }
         #endregion
