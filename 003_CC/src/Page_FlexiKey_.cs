@@ -144,6 +144,7 @@ namespace CC
             // CreateSubKey opens the key or creates it if absent, so the path exists in the
             // current user hive afterwards.
             RegistryKey tmp_Key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(path);
+            if (tmp_Key != null) tmp_Key.Close();
 
             myKeyInfo = Init_KeyInfo(myKeyInfo, KeyGlobal.DeviceType.none);
             setkb = new Set2Driver();
