@@ -539,8 +539,11 @@ namespace CC
                         this.UpdateKBLayout(0);
                         return;
                     }
-                    this.checkBox_key_32_JP3C.Visibility = Visibility.Hidden;
-                    this.checkBox_key_32.Visibility = Visibility.Visible;
+                    if (!Global.KB.IsCustom3ColKB())
+                    {
+                        this.checkBox_key_32_JP3C.Visibility = Visibility.Hidden;
+                        this.checkBox_key_32.Visibility = Visibility.Visible;
+                    }
                     return;
 
                 // Layout 3 carries the "BR" tags. It shows the single 53 and 73 keys and the
