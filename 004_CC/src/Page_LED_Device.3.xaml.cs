@@ -250,8 +250,8 @@ namespace CC
             // Scales the cursor from display units to source pixels: with position.X 50,
             // ActualWidth 200 and PixelWidth 400, x is 50 / 200 * 400 = 100. The cast truncates
             // toward zero.
-            int x = (int)((position.X / image_color_picker.ActualWidth) * bitmapSource.PixelWidth);
-            int y = (int)((position.Y / image_color_picker.ActualHeight) * bitmapSource.PixelHeight);
+            int x = Math.Max(0, Math.Min(bitmapSource.PixelWidth - 1, (int)((position.X / image_color_picker.ActualWidth) * bitmapSource.PixelWidth)));
+            int y = Math.Max(0, Math.Min(bitmapSource.PixelHeight - 1, (int)((position.Y / image_color_picker.ActualHeight) * bitmapSource.PixelHeight)));
             // A 1 by 1 crop isolates the one pixel, and CopyPixels with a stride of 4 writes its
             // bytes into the 4-byte buffer.
             CroppedBitmap croppedBitmap = new CroppedBitmap(bitmapSource, new Int32Rect(x, y, 1, 1));
@@ -273,8 +273,8 @@ namespace CC
             txt_color_isKeyboardFocus = false;
             BitmapSource bitmapSource = image_color_picker_whole.Source as BitmapSource;
             Point position = e.GetPosition(image_color_picker_whole);
-            int x = (int)((position.X / image_color_picker_whole.ActualWidth) * bitmapSource.PixelWidth);
-            int y = (int)((position.Y / image_color_picker_whole.ActualHeight) * bitmapSource.PixelHeight);
+            int x = Math.Max(0, Math.Min(bitmapSource.PixelWidth - 1, (int)((position.X / image_color_picker_whole.ActualWidth) * bitmapSource.PixelWidth)));
+            int y = Math.Max(0, Math.Min(bitmapSource.PixelHeight - 1, (int)((position.Y / image_color_picker_whole.ActualHeight) * bitmapSource.PixelHeight)));
             CroppedBitmap croppedBitmap = new CroppedBitmap(bitmapSource, new Int32Rect(x, y, 1, 1));
             byte[] pixel = new byte[4];
             croppedBitmap.CopyPixels(pixel, 4, 0);
