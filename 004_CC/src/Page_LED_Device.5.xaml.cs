@@ -827,7 +827,7 @@ namespace CC
                     Show_UI_Perkey(2);
                     return;
                 }
-                else
+                else if (!status.Equals(0) && (RB_LEDMode_KB_Effect.IsChecked != true))
                 {
                     grid_color.IsEnabled = true;
                 }
