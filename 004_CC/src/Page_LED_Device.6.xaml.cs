@@ -652,8 +652,8 @@ namespace CC
 
         /// <summary>
         /// When per-key static is unchecked, the black palette button's border comes from slot 9 of
-        /// the 10-entry palette read from Global.KB, but only when R, G and B are all nonzero. If
-        /// any channel is 0, a fixed grey (C0, C0, C0) is used instead. If an exception occurs, it
+        /// the 10-entry palette read from Global.KB, but only when any of R, G or B is nonzero. If
+        /// all channels are 0, a fixed grey (C0, C0, C0) is used instead. If an exception occurs, it
         /// is swallowed and the border is unchanged.
         /// </summary>
         private void RB_LEDMode_Perkey_static_Unchecked(object sender, RoutedEventArgs e)
@@ -662,7 +662,7 @@ namespace CC
             {
                 System.Windows.Media.Color[] palette_color = new System.Windows.Media.Color[10];
                 Global.KB.GetPalette(ref palette_color);
-                if (palette_color[9].R != 0 && palette_color[9].G != 0 && palette_color[9].B != 0)
+                if (palette_color[9].R != 0 || palette_color[9].G != 0 || palette_color[9].B != 0)
                 {
                     BTN_color_plate_black.BorderBrush = new SolidColorBrush(Color.FromArgb(0xFF, palette_color[9].R, palette_color[9].G, palette_color[9].B));
                 }
