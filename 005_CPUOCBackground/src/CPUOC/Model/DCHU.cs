@@ -31,7 +31,8 @@ namespace CPUOC.Model
             try
             {
                 bytes = BitConverter.GetBytes(data);
-                SetDCHU_Data(command, bytes, bytes.Length);
+                if (SetDCHU_Data(command, bytes, bytes.Length) == 0)
+                    return 0;
 
             }
             catch (Exception)
