@@ -2631,7 +2631,7 @@ namespace CPUOC_Background
 
             if (custom_id == (byte)Customer.Jalrevan5)
             {
-                if (xtu.TuningControls.Find(x => x.Id == 0x53) != null && xtu.TuningControls.Find(x => x.Id == 0x64) != null)
+                if (xtu.TuningControls.Find(x => x.Id == 0x53) != null && xtu.TuningControls.Find(x => x.Id == 0x64) != null && xtu.TuningControls.Find(x => x.Id == 0x51) != null)
                 {
                     tmp = xtu.TuningControls.Find(x => x.Id == 0x51).DefaultValue; // from XTU   
                     tmpOrg = xtu.TuningControls.Find(x => x.Id == 0x51).ActiveValue; // from XTU 
