@@ -212,6 +212,7 @@ namespace TestRyzenDll
             }
             catch
             {
+                throw;
             }
             return buffer;
 
@@ -262,12 +263,13 @@ namespace TestRyzenDll
 
         public int SetWMI(int command, int SubCommand, uint data)
         {
+            int result = 0;
             byte[] buffer = new byte[256];
             try
             {
                 buffer = BitConverter.GetBytes(data);
                 buffer[3] = Convert.ToByte(SubCommand);
-                SetDCHU_Data(command, buffer, buffer.Length);
+                result = SetDCHU_Data(command, buffer, buffer.Length);
 
                 // for Debug
                 DebugLog.WriteDbgLog2Outlog("Set WMI=" + command.ToString() + " SubCMD=" + SubCommand.ToString() + " Data=" + data.ToString());
@@ -276,7 +278,7 @@ namespace TestRyzenDll
             {
                 return 0;
             }
-            return 1;
+            return result;
         }
 
 
@@ -295,6 +297,7 @@ namespace TestRyzenDll
             }
             catch
             {
+                throw;
             }
 
             return data;
@@ -352,10 +355,11 @@ namespace TestRyzenDll
 
         public int SetWMIPackageEx(int command, byte[] buffer, ref byte[] o_buffer)
         {
+            int result = 0;
             try
             {
                 // Call Native DLL Function
-                SetDCHU_DataEx(command, buffer, buffer.Length, ref o_buffer[0]);
+                result = SetDCHU_DataEx(command, buffer, buffer.Length, ref o_buffer[0]);
 
                 DebugLog.WriteDbgLog2Outlog("SetWMI Package CMD=" + command.ToString());
             }
@@ -363,7 +367,7 @@ namespace TestRyzenDll
             {
                 return 0;
             }
-            return command;
+            return result;
         }
 
 
@@ -373,6 +377,7 @@ namespace TestRyzenDll
             if (backgroundWorker1.CancellationPending)
             {
                 e.Cancel = true;
+                return;
             }
 
             // Work with device
@@ -425,7 +430,7 @@ namespace TestRyzenDll
                  IntPtr.Zero
                 );
 
-                while (true)
+                while (!worker.CancellationPending)
                 {
                     // Wait timeout is infinite
                     WaitForSingleObject(HsaWaitEvent.HsaEvent, INFINITE);
@@ -449,9 +454,15 @@ namespace TestRyzenDll
                     OnRaiseCustomEvent(new CustomEventArgs(aRes.ToString()));
 
                 }
+                e.Cancel = true;
             }
             finally
             {
+                if (HsaWaitEvent.HsaEvent != IntPtr.Zero)
+                {
+                    CloseHandle(HsaWaitEvent.HsaEvent);
+                    HsaWaitEvent.HsaEvent = IntPtr.Zero;
+                }
                 CloseHandle(hande);
             }
         }
