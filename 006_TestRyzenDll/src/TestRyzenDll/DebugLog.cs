@@ -7,17 +7,20 @@ namespace TestRyzenDll
     {
         static public void WriteDbgLog2Outlog(string log)
         {
-            EventLog outlog = new System.Diagnostics.EventLog();
+            using (EventLog outlog = new System.Diagnostics.EventLog())
+            {
 
                         
             outlog.Source = "PowerBIOSServer_Out";
             outlog.Log = "OutLog";
             outlog.WriteEntry(log);            
+            }
         }
 
         static public void WriteDbgLog2Inlog(string log)
         {
-            EventLog inlog = new System.Diagnostics.EventLog();
+            using (EventLog inlog = new System.Diagnostics.EventLog())
+            {
 
             if (System.Diagnostics.EventLog.Exists("PowerBiosServerLog") == false)
                 return;
@@ -25,6 +28,7 @@ namespace TestRyzenDll
             inlog.Source = "PowerBiosServerSource";
             inlog.Log = "PowerBiosServerLog";
             inlog.WriteEntry(log);
+            }
         }
 
     }
