@@ -1394,6 +1394,10 @@ namespace CPUOC30.Model
             {
                 throw;
             }
+            finally
+            {
+                cpuCounter.Dispose();
+            }
 
             return val;
         }
