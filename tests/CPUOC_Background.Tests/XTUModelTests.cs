@@ -80,6 +80,18 @@ namespace CPUOC_Background.Tests
             Assert.Equal(140, model.Default_CPU_VR);
         }
 
+        [Fact]
+        public void AutoMarkerAsTheVrDefaultLeavesTheNumericDefaultAtZero()
+        {
+            string auto = decimal.MaxValue.ToString();
+            Xtu("control 48 35 0 10,35", "control 102 " + auto + " 0 " + auto + ",100,140");
+
+            XTUModel model = new XTUModel();
+
+            Assert.True(model.Default_CPU_VR_Auto);
+            Assert.Equal(0, model.Default_CPU_VR);
+        }
+
         [Theory]
         [InlineData("control 1 125 0", 5000)]     // reference clock control
         [InlineData("monitor 15 102", 4080)]      // reference clock monitor

@@ -483,7 +483,9 @@ namespace CPUOC_Background.Model
                 }
 
                 CPU_VR_Auto_Default_From_XTU = isCPU_VR_Auto_Available;
-                CPU_VR_Default_From_XTU = (int)decimal_defaultValue;
+                // The auto marker as default leaves the numeric default at zero: it does not fit in an int.
+                if (decimal_defaultValue != decimal.MaxValue)
+                    CPU_VR_Default_From_XTU = (int)decimal_defaultValue;
 
                 
             }
