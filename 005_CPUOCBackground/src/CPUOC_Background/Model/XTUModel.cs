@@ -214,9 +214,10 @@ namespace CPUOC_Background.Model
             try
             {
                 //OC origina info
-                var searcher = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_PhysicalMemory");
-
-                foreach (var ram1 in searcher.Get())
+                using (var searcher = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_PhysicalMemory"))
+                using (ManagementObjectCollection rams = searcher.Get())
+                foreach (ManagementObject ram1 in rams)
+                using (ram1)
                 {
                     if ((ushort)ram1["FormFactor"] == 12)  // (ushort)ram1["FormFactor"]==12 on didn't send notebook
                     {
@@ -779,12 +780,14 @@ namespace CPUOC_Background.Model
         private int GetCPU_Max_NonTurbo()
         {
             int result = 0;
-            PowerShell powerShell = PowerShell.Create();
+            using (PowerShell powerShell = PowerShell.Create())
+            {
             powerShell.AddScript("(Get-CimInstance CIM_Processor).MaxClockSpeed");
             foreach (PSObject psObject in powerShell.Invoke())
             {
                 
                 result = Convert.ToInt32((psObject).ToString());
+            }
             }
             return result;
         }
@@ -1039,7 +1042,8 @@ namespace CPUOC_Background.Model
             bool isRunning = false;
             do
             {
-                ServiceController sc = new ServiceController();
+                using (ServiceController sc = new ServiceController())
+                {
                 sc.ServiceName = "XTU3SERVICE";
                 if (sc.Status == ServiceControllerStatus.Running)
                 {
@@ -1051,6 +1055,7 @@ namespace CPUOC_Background.Model
                 if (sc.Status == ServiceControllerStatus.Stopped)
                 {
                     sc.Start();
+                }
                 }
 
                 Thread.Sleep(100);
