@@ -509,9 +509,10 @@ namespace CC.SystemMonitor
 
                 DCHU.SetDCHU_Data(3, (byte[])buffer_send, buffer_send.Length);
             }
-            catch
+            catch (Exception ex)
             {
-
+                DebugLog.WriteDbgLog2Inlog("CPUOC, Write_package2_WMI3 failed: " + ex.Message);
+                throw;
             }
         }
 
@@ -522,8 +523,9 @@ namespace CC.SystemMonitor
 
             try
             {
-                ManagementObjectSearcher mos = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_PhysicalMemory");
-                foreach (ManagementObject mo in mos.Get())
+                using (ManagementObjectSearcher mos = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_PhysicalMemory"))
+                using (ManagementObjectCollection mocs = mos.Get())
+                foreach (ManagementObject mo in mocs)
                 {
                     if ((UInt16)(mo["FormFactor"]) == 12)      // SODIM, aka SO-DIMM
                     {
