@@ -1,7 +1,7 @@
 /*
  * The rest of Page_FlexiKey: the fields and Windows functions the other pieces use, the board ID
  * read from PCI, and InitializeComponent, which loads Page_FlexiKey.xaml (markup without
- * x:Class, so the page's own fields in Page_FlexiKey.3.xaml.cs are not generated a second time;
+ * x:Class, so the page's own fields in Page_FlexiKey.Controls.cs are not generated a second time;
  * ConnectLayout finds the elements by name).
  */
 using System;
