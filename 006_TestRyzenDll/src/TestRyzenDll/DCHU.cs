@@ -393,7 +393,7 @@ namespace TestRyzenDll
             uint retBytes = 0;
 
             // Access to device
-            var hande = CreateFile(
+            var handle = CreateFile(
                @"\\?\ACPI#CLV0001#1#{86994c74-ad43-4812-b7e7-0c420b5c5fd7}",
                FileAccess.ReadWrite,
                FileShare.None,
@@ -403,7 +403,7 @@ namespace TestRyzenDll
                IntPtr.Zero
             );
 
-            if (hande == new IntPtr(-1))
+            if (handle == new IntPtr(-1))
             {
                 throw new Win32Exception();
             }
@@ -420,7 +420,7 @@ namespace TestRyzenDll
                 HsaWaitEvent.HsaEvent = CreateEvent(IntPtr.Zero, true, false, null);
 
                 // Setup event
-                DeviceIoControl1(hande,
+                DeviceIoControl1(handle,
                  IOCTL_ACPIBIOS_WAIT_EVENT,
                  ref HsaWaitEvent,
                  Marshal.SizeOf(typeof(ACPI_HSA_WAIT_EVENT)),
@@ -441,7 +441,7 @@ namespace TestRyzenDll
                     Int64 aRes = 0;
 
                     // Get Event Value back
-                    DeviceIoControl2(hande,
+                    DeviceIoControl2(handle,
                                     IOCTL_ACPIBIOS_GET_NOTIFY_VALUE,
                                     0, 0,
                                     ref aRes, 8,
@@ -463,7 +463,7 @@ namespace TestRyzenDll
                     CloseHandle(HsaWaitEvent.HsaEvent);
                     HsaWaitEvent.HsaEvent = IntPtr.Zero;
                 }
-                CloseHandle(hande);
+                CloseHandle(handle);
             }
         }
 

@@ -259,28 +259,28 @@ namespace CC.SystemMonitor
 
                 myMemoryData.version = (UInt16)((buffer_outmsg[1] << 8) + buffer_outmsg[0]);
 
-                UInt32 tttt = ((UInt32)(buffer_outmsg[11]) << 24) + ((UInt32)(buffer_outmsg[10]) << 16) + ((UInt32)(buffer_outmsg[9]) << 8) + buffer_outmsg[8];
+                UInt32 packageValue = ((UInt32)(buffer_outmsg[11]) << 24) + ((UInt32)(buffer_outmsg[10]) << 16) + ((UInt32)(buffer_outmsg[9]) << 8) + buffer_outmsg[8];
 
-                if (tttt > 1000000)
-                    myCPUData.PL1_Default = Convert.ToInt32(tttt / 1000000);
-                else if (tttt > 1000)
-                    myCPUData.PL1_Default = Convert.ToInt32(tttt / 1000);
+                if (packageValue > 1000000)
+                    myCPUData.PL1_Default = Convert.ToInt32(packageValue / 1000000);
+                else if (packageValue > 1000)
+                    myCPUData.PL1_Default = Convert.ToInt32(packageValue / 1000);
                 else
-                    myCPUData.PL1_Default = Convert.ToInt32(tttt);
+                    myCPUData.PL1_Default = Convert.ToInt32(packageValue);
 
-                temp = temp + "CPUOC_BG, Read_package_WMI18, PL1 temp=" + tttt + ", myCPUData.PL1_Default=" + myCPUData.PL1_Default + "\r\n";
+                temp = temp + "CPUOC_BG, Read_package_WMI18, PL1 temp=" + packageValue + ", myCPUData.PL1_Default=" + myCPUData.PL1_Default + "\r\n";
 
 
-                tttt = ((UInt32)(buffer_outmsg[15]) << 24) + ((UInt32)(buffer_outmsg[14]) << 16) + ((UInt32)(buffer_outmsg[13]) << 8) + buffer_outmsg[12];
+                packageValue = ((UInt32)(buffer_outmsg[15]) << 24) + ((UInt32)(buffer_outmsg[14]) << 16) + ((UInt32)(buffer_outmsg[13]) << 8) + buffer_outmsg[12];
 
-                if (tttt > 1000000)
-                    myCPUData.PL2_Default = Convert.ToInt32(tttt / 1000000);
-                else if (tttt > 1000)
-                    myCPUData.PL2_Default = Convert.ToInt32(tttt / 1000);
+                if (packageValue > 1000000)
+                    myCPUData.PL2_Default = Convert.ToInt32(packageValue / 1000000);
+                else if (packageValue > 1000)
+                    myCPUData.PL2_Default = Convert.ToInt32(packageValue / 1000);
                 else
-                    myCPUData.PL2_Default = Convert.ToInt32(tttt);
+                    myCPUData.PL2_Default = Convert.ToInt32(packageValue);
 
-                temp = temp + "CPUOC_BG, Read_package_WMI18, PL2 temp=" + tttt + ", myCPUData.PL2_Default=" + myCPUData.PL2_Default + "\r\n";
+                temp = temp + "CPUOC_BG, Read_package_WMI18, PL2 temp=" + packageValue + ", myCPUData.PL2_Default=" + myCPUData.PL2_Default + "\r\n";
 
                 myMemoryData.Voltage_Uint = (UInt16)((buffer_outmsg[17] << 8) + buffer_outmsg[16]);
                 myMemoryData.Memory_Current_Voltage = (UInt16)((buffer_outmsg[19] << 8) + buffer_outmsg[18]);
@@ -321,47 +321,47 @@ namespace CC.SystemMonitor
                     myMemoryData.Memory_XMP_Profile[i].tVoltage = temp2;
                 }
 
-                tttt = ((UInt32)(buffer_outmsg[177]) << 8) + buffer_outmsg[176];
+                packageValue = ((UInt32)(buffer_outmsg[177]) << 8) + buffer_outmsg[176];
 
                 if (((buffer_outmsg[177] >> 7) & 0x1) == 1)
                 {
-                    UInt32 temp3 = tttt ^ 0x8000;
+                    UInt32 temp3 = packageValue ^ 0x8000;
                     myCPUData.default_voltage_offset = (int)temp3;
                 }
                 else
                 {
-                    myCPUData.default_voltage_offset = (int)tttt * -1;
+                    myCPUData.default_voltage_offset = (int)packageValue * -1;
                 }
 
-                temp = temp + "CPUOC_BG, Read_package_WMI18, CPU Volt Offset Default temp=" + tttt + ", myCPUData.voltage_offset=" + myCPUData.default_voltage_offset + "\r\n";
+                temp = temp + "CPUOC_BG, Read_package_WMI18, CPU Volt Offset Default temp=" + packageValue + ", myCPUData.voltage_offset=" + myCPUData.default_voltage_offset + "\r\n";
 
-                tttt = ((UInt32)(buffer_outmsg[181]) << 8) + buffer_outmsg[180];
-                myCPUData.default_voltage_GT_offset = (int)tttt * -1;
+                packageValue = ((UInt32)(buffer_outmsg[181]) << 8) + buffer_outmsg[180];
+                myCPUData.default_voltage_GT_offset = (int)packageValue * -1;
 
-                temp = temp + "CPUOC_BG, Read_package_WMI18, GT Volt Offset Default temp=" + tttt + ", myCPUData.voltage_GT_offset=" + myCPUData.default_voltage_GT_offset + "\r\n";
+                temp = temp + "CPUOC_BG, Read_package_WMI18, GT Volt Offset Default temp=" + packageValue + ", myCPUData.voltage_GT_offset=" + myCPUData.default_voltage_GT_offset + "\r\n";
 
-                tttt = ((UInt32)(buffer_outmsg[220]) << 8) + buffer_outmsg[219];
-                myCPUData.PLTime_Default = tttt;
+                packageValue = ((UInt32)(buffer_outmsg[220]) << 8) + buffer_outmsg[219];
+                myCPUData.PLTime_Default = packageValue;
 
-                temp = temp + "CPUOC_BG, Read_package_WMI18, PL Time temp=" + tttt + ", myCPUData.PLTime_Default=" + myCPUData.PLTime_Default + "\r\n";
+                temp = temp + "CPUOC_BG, Read_package_WMI18, PL Time temp=" + packageValue + ", myCPUData.PLTime_Default=" + myCPUData.PLTime_Default + "\r\n";
                 //CPU power continue
                 if (SystemInformation.PowerStatus.PowerLineStatus == PowerLineStatus.Online)     // 0x01 : online, 0x00 : offline
                 {
-                    tttt = ((UInt32)(buffer_outmsg[224]) << 24) + ((UInt32)(buffer_outmsg[223]) << 16) + ((UInt32)(buffer_outmsg[222]) << 8) + buffer_outmsg[221];                    
-                    myCPUData.VR_Default = tttt;
-                    temp = temp + "CPUOC_BG, Read_package_WMI18, AC mode VR temp=" + tttt + ", myCPUData.VR_Default=" + myCPUData.VR_Default + "\r\n";
+                    packageValue = ((UInt32)(buffer_outmsg[224]) << 24) + ((UInt32)(buffer_outmsg[223]) << 16) + ((UInt32)(buffer_outmsg[222]) << 8) + buffer_outmsg[221];                    
+                    myCPUData.VR_Default = packageValue;
+                    temp = temp + "CPUOC_BG, Read_package_WMI18, AC mode VR temp=" + packageValue + ", myCPUData.VR_Default=" + myCPUData.VR_Default + "\r\n";
                 }
                 else if (SystemInformation.PowerStatus.PowerLineStatus == PowerLineStatus.Offline)
                 {
-                    tttt = ((UInt32)(buffer_outmsg[228]) << 24) + ((UInt32)(buffer_outmsg[227]) << 16) + ((UInt32)(buffer_outmsg[226]) << 8) + buffer_outmsg[225];
-                    myCPUData.VR_Default = tttt;
-                    temp = temp + "CPUOC_BG, Read_package_WMI18, DC mode VR temp=" + tttt + ", myCPUData.VR_Default=" + myCPUData.VR_Default + "\r\n";
+                    packageValue = ((UInt32)(buffer_outmsg[228]) << 24) + ((UInt32)(buffer_outmsg[227]) << 16) + ((UInt32)(buffer_outmsg[226]) << 8) + buffer_outmsg[225];
+                    myCPUData.VR_Default = packageValue;
+                    temp = temp + "CPUOC_BG, Read_package_WMI18, DC mode VR temp=" + packageValue + ", myCPUData.VR_Default=" + myCPUData.VR_Default + "\r\n";
                 }
                 else     // no battery, force AC mode
                 {
-                    tttt = ((UInt32)(buffer_outmsg[224]) << 24) + ((UInt32)(buffer_outmsg[223]) << 16) + ((UInt32)(buffer_outmsg[222]) << 8) + buffer_outmsg[221];
-                    myCPUData.VR_Default = tttt;
-                    temp = temp + "CPUOC_BG, Read_package_WMI18, AC mode VR temp=" + tttt + ", myCPUData.VR_Default=" + myCPUData.VR_Default + "\r\n";
+                    packageValue = ((UInt32)(buffer_outmsg[224]) << 24) + ((UInt32)(buffer_outmsg[223]) << 16) + ((UInt32)(buffer_outmsg[222]) << 8) + buffer_outmsg[221];
+                    myCPUData.VR_Default = packageValue;
+                    temp = temp + "CPUOC_BG, Read_package_WMI18, AC mode VR temp=" + packageValue + ", myCPUData.VR_Default=" + myCPUData.VR_Default + "\r\n";
                 }
 
                 if (myCPUData.VR_Default == 0xFFFFFFFF)
@@ -518,7 +518,7 @@ namespace CC.SystemMonitor
 
         private void GetMemoryInfo()
         {
-            ulong tttt = 0;
+            ulong totalCapacity = 0;
             MyGarneliaMemory.Speed = 0;
 
             try
@@ -529,16 +529,16 @@ namespace CC.SystemMonitor
                 {
                     if ((UInt16)(mo["FormFactor"]) == 12)      // SODIM, aka SO-DIMM
                     {
-                        ulong temp2 = (ulong)mo["Capacity"];
-                        temp2 = temp2 / 1048576;
+                        ulong capacity = (ulong)mo["Capacity"];
+                        capacity = capacity / 1048576;
 
-                        tttt = tttt + temp2;
+                        totalCapacity = totalCapacity + capacity;
 
                         MyGarneliaMemory.Manufacturer = (string)mo["Manufacturer"];
 
-                        int ABC = Convert.ToInt32(mo["Speed"].ToString());
-                        if (ABC >= MyGarneliaMemory.Speed)
-                            MyGarneliaMemory.Speed = ABC;
+                        int speed = Convert.ToInt32(mo["Speed"].ToString());
+                        if (speed >= MyGarneliaMemory.Speed)
+                            MyGarneliaMemory.Speed = speed;
                     }
                 }
             }
@@ -547,8 +547,8 @@ namespace CC.SystemMonitor
 
             }
 
-            MyGarneliaMemory.Capacity = tttt;           // MB
-            myMemoryData.size = Math.Round(tttt / 1024d, 2).ToString("#0.##");
+            MyGarneliaMemory.Capacity = totalCapacity;           // MB
+            myMemoryData.size = Math.Round(totalCapacity / 1024d, 2).ToString("#0.##");
         }
 
         public void Get_First_INFO()
