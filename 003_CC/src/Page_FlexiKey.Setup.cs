@@ -215,7 +215,7 @@ namespace CC
 
 
             Buffer[0] = 0x0c;
-            DCHU.SetWMIPackageEx((int)0x04, Buffer, ref OutBuffer);
+            DCHU.SetWMIPackageEx(0x04, Buffer, ref OutBuffer);
 
 
             // The high nibble of byte 68 gives bits 8 to 11 of x, and the low nibble gives those

@@ -125,7 +125,7 @@ namespace CPUOC_Background
                 {
                     DebugLog.WriteDbgLog2Outlog("cpuoc_bg, inLog=" + sInlog + ", Update Per Secnod Start");
                     byte[] cpuoc_per_second_status = BitConverter.GetBytes(1);
-                    DCHU.WriteAppSettings((int)0x6, (int)0xFE, (int)1, cpuoc_per_second_status);
+                    DCHU.WriteAppSettings(0x6, 0xFE, 1, cpuoc_per_second_status);
                     Read_CPU_Data_Timer.Elapsed -= ReadCPUData_Elapsed;
                     Read_CPU_Data_Timer.Elapsed += ReadCPUData_Elapsed;
                     Read_CPU_Data_Timer.Interval = 1000;
@@ -136,7 +136,7 @@ namespace CPUOC_Background
                 {
                     DebugLog.WriteDbgLog2Outlog("cpuoc_bg, inLog=" + sInlog + ", Update Per Secnod Stop");
                     byte[] cpuoc_per_second_status = BitConverter.GetBytes(0);
-                    DCHU.WriteAppSettings((int)0x6, (int)0xFE, (int)1, cpuoc_per_second_status);
+                    DCHU.WriteAppSettings(0x6, 0xFE, 1, cpuoc_per_second_status);
                     if (Read_CPU_Data_Timer != null && Read_CPU_Data_Timer.Enabled)
                     {
                         Read_CPU_Data_Timer.Stop();
@@ -265,20 +265,20 @@ namespace CPUOC_Background
             XTUInfo_PerSecond.Read_XTU_INFO();
 
             byte[] data = BitConverter.GetBytes(XTUInfo_PerSecond.myCPUData.Current_freq_speed);
-            DCHU.WriteAppSettings((int)0x6, (int)0x9, sizeof(int), data);
+            DCHU.WriteAppSettings(0x6, 0x9, sizeof(int), data);
 
             double voltage = Convert.ToDouble(XTUInfo_PerSecond.myCPUData.Current_voltage);
             byte[] dataVoltage = BitConverter.GetBytes(voltage);
-            DCHU.WriteAppSettings((int)0x6, (int)0xD, sizeof(double), dataVoltage);
+            DCHU.WriteAppSettings(0x6, 0xD, sizeof(double), dataVoltage);
 
             data = BitConverter.GetBytes(XTUInfo_PerSecond.myCPUData.Current_usage);
-            DCHU.WriteAppSettings((int)0x6, (int)0x15, (int)1, data);
+            DCHU.WriteAppSettings(0x6, 0x15, 1, data);
 
             data = BitConverter.GetBytes(XTUInfo_PerSecond.myCPUData.Current_Temp);
-            DCHU.WriteAppSettings((int)0x6, (int)0x16, (int)1, data);
+            DCHU.WriteAppSettings(0x6, 0x16, 1, data);
 
             data = BitConverter.GetBytes(XTUInfo_PerSecond.myMemoryData.current_freq_speed);
-            DCHU.WriteAppSettings((int)0x6, (int)0x17, sizeof(int), data);
+            DCHU.WriteAppSettings(0x6, 0x17, sizeof(int), data);
         }
 
 
@@ -937,7 +937,7 @@ namespace CPUOC_Background
             if(nPowerMode == 2) // performance
             {
                 byte[] isSaved_data = new byte[4];
-                DCHU.ReadAppSettings((int)0x6, (int)0x20, (int)1, ref isSaved_data[0]);
+                DCHU.ReadAppSettings(0x6, 0x20, 1, ref isSaved_data[0]);
                 int iIsSaved = BitConverter.ToInt32(isSaved_data, 0);
                 if (iIsSaved == 1)
                 {
@@ -958,10 +958,10 @@ namespace CPUOC_Background
         private int CheckPowerMode()
         {
             int PowerMode = -1;
-            int value_type = (int)0x1;
+            int value_type = 0x1;
             byte[] pwmotorA = new byte[value_type];
-            int oemInx = (int)0x1;
-            int id = (int)0x1;
+            int oemInx = 0x1;
+            int id = 0x1;
             int ret = DCHU.ReadAppSettings(id, oemInx, value_type, ref pwmotorA[0]);
             PowerMode = pwmotorA[0];
             return PowerMode;
@@ -2373,7 +2373,7 @@ namespace CPUOC_Background
         {
             bool bRestartRequired = false; // 0:OK, 1:be set
             byte[] offset_data = new byte[1];
-            DCHU.ReadAppSettings((int)0x6, (int)0xFC, (int)1, ref offset_data[0]);
+            DCHU.ReadAppSettings(0x6, 0xFC, 1, ref offset_data[0]);
             int ratio_offset = offset_data[0];
 
             CC.SystemMonitor.CPU_XTU xtu = new CC.SystemMonitor.CPU_XTU();

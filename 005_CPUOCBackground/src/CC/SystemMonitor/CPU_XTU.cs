@@ -507,7 +507,7 @@ namespace CC.SystemMonitor
                     }
                 }
 
-                DCHU.SetDCHU_Data(3, (byte[])buffer_send, buffer_send.Length);
+                DCHU.SetDCHU_Data(3, buffer_send, buffer_send.Length);
             }
             catch (Exception ex)
             {
