@@ -140,10 +140,9 @@ namespace CC
         public void Init()
         {
 
-            string path = @"Software\ControlCenter2.0\FlexiKey";
             // CreateSubKey opens the key or creates it if absent, so the path exists in the
             // current user hive afterwards.
-            RegistryKey tmp_Key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(path);
+            RegistryKey tmp_Key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(Set2Driver.Path);
             if (tmp_Key != null) tmp_Key.Close();
 
             myKeyInfo = Init_KeyInfo(myKeyInfo, KeyGlobal.DeviceType.none);
@@ -234,7 +233,7 @@ namespace CC
         {
             byte[] Buffer = new byte[256];
             // The reply replaces the 256-byte array made on the line above.
-            Buffer = DCHU.GetWMIPackage(0x11);
+            Buffer = DCHU.GetWMIPackage(Global.KB.OEM_CMD);
             CustomId = Buffer[2];
 
             // Any nonzero value in byte 14 counts as true.

@@ -248,7 +248,7 @@ namespace CPUOC_Background.Model
             try
             {
                 
-                byte[] ba = new byte[256];
+                byte[] ba = new byte[PACKAGE_SIZE];
                 CPUOC.Model.DCHU.GetDCHU_Data_Buffer(18, ref ba[0]);
 
                 Memory_Version_From_WMI18 = (ushort)((ba[1] << 8) | ba[0]);
@@ -933,7 +933,7 @@ namespace CPUOC_Background.Model
             temp = Convert.ToDecimal(monitor.GetMonitorValue(2768240644));  //uv lwpl1's cpu core voltage(effective)
             Voltage_Per_Second = Math.Round(temp, 4).ToString("#0.#####");
 
-            byte[] ba = new byte[256];
+            byte[] ba = new byte[PACKAGE_SIZE];
             CPUOC.Model.DCHU.GetDCHU_Data(12, ref ba[0]); //get remote temp
             Temperature_Per_Second = CalCPUTemp("0", ba[18]);
 
