@@ -750,6 +750,19 @@ namespace CC30Workaround
                                     bool removeStat = SetupDiRemoveDevice(info, ref devdata);
 
                                     System.Threading.Thread.Sleep(2000); // Sleep 2000 moseconds
+                                    SP_CLASSINSTALL_HEADER header = new SP_CLASSINSTALL_HEADER { cbSize = (uint)Marshal.SizeOf(typeof(SP_CLASSINSTALL_HEADER)), InstallFunction = DIF_PROPERTYCHANGE };
+                                    SP_PROPCHANGE_PARAMS @params = new SP_PROPCHANGE_PARAMS
+                                    {
+                                        ClassInstallHeader = header,
+                                        StateChange = (uint)StateChangeAction.Enable,
+                                        Scope = (uint)Scopes.ConfigSpecific,
+                                        HwProfile = 0
+                                    };
+
+                                    cmStatBool = SetupDiSetClassInstallParams(info, ref devdata, ref @params,
+                                               (uint)Marshal.SizeOf(typeof(SP_PROPCHANGE_PARAMS)));
+                                    CheckError("SetupDiSetClassInstallParams", -1);
+
                                     cmStatBool = SetupDiChangeState(info, ref devdata);
 
                                     int nLastError = Marshal.GetLastWin32Error();

@@ -2,7 +2,8 @@
  * Serves the device list from the text file named by SETUPAPI_DEVICES (default ./devices.txt),
  * one device per line: "<class guid> <hardware id> <problem number> <enabled 1|0>", '#' starts a
  * comment. A device's devnode is its line number among the devices (1, 2, ...); 0 is the root.
- * Disabling, enabling and removing a device write its new state back to the file.
+ * Disabling, enabling and removing a device write its new state back to the file; a removed device
+ * keeps its line, with a fifth field 1, until a state change to enabled installs it again.
  * Errors are reported through errno, which Mono hands on as the last Win32 error. */
 #include <errno.h>
 #include <stdint.h>
@@ -14,6 +15,7 @@
 #define ERROR_INVALID_DATA 13
 #define ERROR_INVALID_PARAMETER 87
 #define ERROR_NO_MORE_ITEMS 259
+#define ERROR_NO_CLASSINSTALL_PARAMS ((int)0xE0000215)
 #define CR_SUCCESS 0
 #define CR_NO_SUCH_DEVNODE 0x0D
 #define DN_STARTED 0x00000008
@@ -48,7 +50,7 @@ static void load(void)
         device_t *d = &devices[ndevices];
         if (line[0] == '#') continue;
         memset(d, 0, sizeof *d);
-        if (sscanf(line, "%63s %255s %d %d", d->cls, d->hwid, &d->problem, &d->enabled) == 4) ndevices++;
+        if (sscanf(line, "%63s %255s %d %d %d", d->cls, d->hwid, &d->problem, &d->enabled, &d->removed) >= 4) ndevices++;
     }
     fclose(f);
 }
@@ -58,8 +60,8 @@ static void save(void)
     FILE *f = fopen(list_path(), "w");
     if (!f) return;
     for (int i = 0; i < ndevices; i++)
-        if (!devices[i].removed)
-            fprintf(f, "%s %s %d %d\n", devices[i].cls, devices[i].hwid, devices[i].problem, devices[i].enabled);
+        fprintf(f, devices[i].removed ? "%s %s %d %d 1\n" : "%s %s %d %d\n",
+                devices[i].cls, devices[i].hwid, devices[i].problem, devices[i].enabled);
     fclose(f);
 }
 
@@ -75,10 +77,17 @@ static int parse_guid(const char *s, guid_t *g)
     return 1;
 }
 
-static device_t *node(uint32_t devinst)
+static device_t *entry(uint32_t devinst)
 {
     load();
     return devinst >= 1 && (int)devinst <= ndevices ? &devices[devinst - 1] : NULL;
+}
+
+/* A device that is present (not removed). */
+static device_t *node(uint32_t devinst)
+{
+    device_t *d = entry(devinst);
+    return d && !d->removed ? d : NULL;
 }
 
 static int set_state(uint32_t devinst, int enabled)
@@ -106,7 +115,7 @@ int SetupDiEnumDeviceInfo(devset_t *set, uint32_t index, devinfo_t *info)
     guid_t g;
     load();
     for (int i = 0; set && i < ndevices; i++) {
-        if (!parse_guid(devices[i].cls, &g)) continue;
+        if (devices[i].removed || !parse_guid(devices[i].cls, &g)) continue;
         if (!set->all && memcmp(&g, &set->filter, sizeof g) != 0) continue;
         if (index-- == 0) {
             info->cbSize = sizeof *info;
@@ -146,11 +155,13 @@ int SetupDiSetClassInstallParams(devset_t *set, const devinfo_t *info, const pro
     return 1;
 }
 
-/* Applies the state change given by SetupDiSetClassInstallParams to the device. */
+/* Applies the state change given by SetupDiSetClassInstallParams to the device; fails when none was given. */
 int SetupDiChangeState(devset_t *set, const devinfo_t *info)
 {
-    int enabled = set && set->pending == DICS_DISABLE ? 0 : 1;
-    if (!set || set_state(info->devInst, enabled) != CR_SUCCESS) { errno = ERROR_INVALID_PARAMETER; return 0; }
+    if (!set || !set->pending) { errno = ERROR_NO_CLASSINSTALL_PARAMS; return 0; }
+    device_t *d = entry(info->devInst);
+    if (d && d->removed && set->pending == DICS_ENABLE) { d->removed = 0; save(); }
+    if (set_state(info->devInst, set->pending != DICS_DISABLE) != CR_SUCCESS) { errno = ERROR_INVALID_PARAMETER; return 0; }
     errno = 0;
     return 1;
 }

@@ -18,6 +18,7 @@ namespace CC30Workaround.Tests
         const string Mouse = "4d36e96f-e325-11ce-bfc1-08002be10318";
         const string Usb = "36fc9e60-c465-11cf-8056-444553540000";
         const string Mtd = "4D36E970-E325-11CE-BFC1-08002BE10318";
+        const string SystemDevices = "4D36E97D-E325-11CE-BFC1-08002BE10318";
         const string SoftwareDevices = "62F9C741-B25A-46CE-B54C-9BCCCE08B6F2";
 
         static readonly string Root = Path.Combine(Path.GetTempPath(), "cc30workaround-tests-" + Process.GetCurrentProcess().Id);
@@ -133,6 +134,21 @@ namespace CC30Workaround.Tests
                 Mouse + " ACPI\\VEN_SYNA&DEV_1201 43 1");
             Assert.Equal(Usb + " ACPI\\VEN_SYNA&DEV_1201 43 1", after[0]);
             Assert.Equal(Mouse + " ACPI\\VEN_SYNA&DEV_1201 0 1", after[1]);
+        }
+
+        [Fact]
+        public void Fh_BringsBackTheAudioAndUsbControllersWithAProblem()
+        {
+            var after = Run("fh",
+                SystemDevices + " PCI\\VEN_10DE&DEV_10F9 10 1",
+                Usb + " PCI\\VEN_10DE&DEV_1AEC 10 1",
+                Usb + " PCI\\VEN_10DE&DEV_1ADB 10 1");
+            // Mono's file event log cannot read back the NUL terminators of the hardware ids that "Fix" logs.
+            Directory.Delete(Path.Combine(Root, "eventlog"), true);
+            Assert.Equal(new[] {
+                SystemDevices + " PCI\\VEN_10DE&DEV_10F9 0 1",
+                Usb + " PCI\\VEN_10DE&DEV_1AEC 0 1",
+                Usb + " PCI\\VEN_10DE&DEV_1ADB 0 1" }, after);
         }
 
         [Fact]
